@@ -37,9 +37,9 @@ public class LevelSelection : MonoBehaviour {
         
         // Each rewarded ad unlocks one more level, up to 10. The reward is handled only while this
         // panel is enabled.
-        if (PlayerPrefs.GetInt("totallevels",0) < 10)
+        if (PlayerPrefs.GetInt("totallevels",1) < 10)
         {
-            PlayerPrefs.SetInt("totallevels", PlayerPrefs.GetInt("totallevels", 0)+1);
+            PlayerPrefs.SetInt("totallevels", PlayerPrefs.GetInt("totallevels", 1)+1);
         }
     }
     

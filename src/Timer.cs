@@ -11,19 +11,19 @@ public class Timer : MonoBehaviour
         InvokeRepeating("timerFunction", 0f, 1f);
     }
     /// <summary>
-    /// Runs once a second. It counts down, shows the value and then rolls the minutes over.
+    /// Runs once a second. It rolls the minutes over, counts down and shows the value.
     /// </summary>
     void timerFunction()
     {
-        seconds = seconds - 1;
-        timerTxt.text = minutes.ToString() + ":" + seconds.ToString();
-        // Seconds are shown before the roll-over, so the display reads m:0 and then m-1:59, never
+        // The roll-over comes before the count, so the display reads m:0 and then m-1:59, never
         // m-1:60.
         if(seconds == 0 && minutes > 0)
         {
             minutes -= 1;
             seconds = 60;
         }
+        seconds = seconds - 1;
+        timerTxt.text = minutes.ToString() + ":" + seconds.ToString();
         // With minutes 0 this is reached at 0:0. The counter keeps running afterwards and goes
         // negative, calling levelFail only at this one tick.
         if(minutes == 0 && seconds == 0)
