@@ -296,7 +296,7 @@ public class JobTests
     {
         Play(1, 1);
         Assert.True(Find("AdContainer").activeSelf);
-        Assert.Single(Enumerable.Range(1, 3).Where(i => Find("AdContainer/Ad" + i).activeSelf));
+        Assert.Single(Enumerable.Range(1, 3), i => Find("AdContainer/Ad" + i).activeSelf);
         string shown = Do("InGameAds OnClick Icon1", "InGameAds OnClick Get3");
         Assert.Contains("id=com.tt.modern.fps.strike.war.hero.counter.attack.combat", shown);
         Assert.Contains("id=com.tt.firing.squad.survival.war.free.fire.battlegrounds", shown);
