@@ -173,7 +173,7 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                Print("error: " + e.InnerException);
+                Print("error: " + e.InnerException.GetType().Name + ": " + e.InnerException.Message);
                 return null;
             }
         }

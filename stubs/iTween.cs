@@ -8,7 +8,6 @@ public class iTween : MonoBehaviour
 {
     public enum LoopType
     {
-        none,
         loop
     }
 
@@ -38,7 +37,7 @@ public class iTween : MonoBehaviour
         tween.baseScale = target.transform.localScale;
         tween.punch = new Vector3((float)args["x"], (float)args["y"], 0f);
         tween.time = (float)args["time"];
-        tween.looped = (LoopType)args["loopType"] == LoopType.loop;
+        tween.looped = args["loopType"] is LoopType.loop;
         tween.elapsed = 0f;
     }
 
