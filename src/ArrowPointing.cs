@@ -17,7 +17,7 @@ public class ArrowPointing : MonoBehaviour
         pt += Time.deltaTime;
         if (pt < 1f)
         {
-            transform.Translate(-transform.up * Time.deltaTime);
+            transform.Translate(Vector3.down * Time.deltaTime);
         }
         
     }
