@@ -89,7 +89,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// A clean engine: no objects, timers or preferences, time back to normal.
+        /// A clean engine: no objects, timers or preferences, time back to normal, a fixed random seed.
         /// </summary>
         public static void Reset()
         {
@@ -98,6 +98,7 @@ namespace UnityEngine
             Time.timeScale = 1f;
             now = 0;
             pendingScene = -1;
+            Random.random = new System.Random(0);
         }
 
         static void Clear()

@@ -47,7 +47,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random random = new System.Random();
+        internal static System.Random random = new System.Random();
 
         /// <summary>
         /// The upper bound is exclusive.
