@@ -59,8 +59,7 @@ public class BannerPromotion : MonoBehaviour
             case "TryNow":
                 // The store id comes from the sprite name shown on the parent, so the link follows
                 // the displayed banner rather than adId.
-                string bundleId = ("https://play.google.com/store/apps/details?id=") + (SetAdBundleId(_button.transform.parent.GetComponent<Image>().sprite));
-                AndroidModel.AdNopLinker(bundleId);
+                AndroidModel.AdNopLinker("https://play.google.com/store/apps/details?id=" + GetAdBundleId(_button.transform.parent.GetComponent<Image>().sprite));
                 break;
 
             case "RightArrow":
@@ -94,7 +93,7 @@ public class BannerPromotion : MonoBehaviour
     /// <summary>
     /// Keys are Resources asset names; renaming a banner asset makes the link fall to an empty id.
     /// </summary>
-    private string SetAdBundleId(Sprite _sprite)
+    private string GetAdBundleId(Sprite _sprite)
     {
         switch (_sprite.name)
         {

@@ -46,8 +46,7 @@ public class IconPromotion : MonoBehaviour
     {
         for (int i = 0; i < iconIds.Length; i++)
         {
-            int adId = Random.Range(1, 11);
-            iconIds[i] = adId;
+            iconIds[i] = Random.Range(1, 11);
         }
 
         if (IsDuplicateEntryFound())
@@ -79,15 +78,14 @@ public class IconPromotion : MonoBehaviour
     {
         // The bundle id depends on the sprite currently on the button, which changes with each
         // refresh.
-        string bundleId = ("https://play.google.com/store/apps/details?id=") + (SetIconBundleId(_button.GetComponent<Image>().sprite));
-        AndroidModel.AdNopLinker(bundleId);
+        AndroidModel.AdNopLinker("https://play.google.com/store/apps/details?id=" + GetIconBundleId(_button.GetComponent<Image>().sprite));
     }
 
     /// <summary>
     /// Icon numbering is independent of the banner table, so the same name can map to a different
     /// game here.
     /// </summary>
-    private string SetIconBundleId(Sprite _sprite)
+    private string GetIconBundleId(Sprite _sprite)
     {
         switch (_sprite.name)
         {
