@@ -13,9 +13,9 @@ public class LevelsManager : MonoBehaviour
     public int companionLimit;
     public int enemyDeathCounter;
     public int companionDeathCounter;
-    bl_MiniMapItem[] mmi;
+    bl_MiniMapItem[] miniMapItems;
 
-    GameObject at;
+    GameObject arrowTarget;
 
     void Start()
     {
@@ -42,8 +42,8 @@ public class LevelsManager : MonoBehaviour
                 GamePlaymanager._instance.players[0].SetActive(true);
                 // Relies on the child order in the level prefab: the arrow target is the third
                 // child of the level's first child.
-                at = levels[0].transform.GetChild(0).transform.GetChild(2).gameObject;
-                LookingTarget._instance.target = at;
+                arrowTarget = levels[0].transform.GetChild(0).GetChild(2).gameObject;
+                LookingTarget._instance.target = arrowTarget;
                 // Only levels 1 to 3 set minutes here; the other levels keep whatever value the
                 // Timer has in the scene.
                 GamePlayUI._instance.timer.GetComponent<Timer>().minutes = 1;
@@ -53,8 +53,8 @@ public class LevelsManager : MonoBehaviour
             case 2:
                 GamePlaymanager._instance.players[0].SetActive(true);
                 GamePlaymanager._instance.players[2].SetActive(true);
-                at = levels[1].transform.GetChild(0).transform.GetChild(0).gameObject;
-                LookingTarget._instance.target = at;
+                arrowTarget = levels[1].transform.GetChild(0).GetChild(0).gameObject;
+                LookingTarget._instance.target = arrowTarget;
                 GamePlayUI._instance.timer.GetComponent<Timer>().minutes = 3;
                 GamePlaymanager._instance.players[0].transform.position = characterSpawnPoint[1].transform.position;
                 // In this case the level is activated last, after the target has been read from
@@ -68,8 +68,8 @@ public class LevelsManager : MonoBehaviour
                 GamePlayUI._instance.fireExting.SetActive(true);
                 GamePlayUI._instance.su.SetActive(false);
                 GamePlayUI._instance.sd.SetActive(false);
-                at = levels[2].transform.GetChild(0).transform.GetChild(1).gameObject;
-                LookingTarget._instance.target = at;
+                arrowTarget = levels[2].transform.GetChild(0).GetChild(1).gameObject;
+                LookingTarget._instance.target = arrowTarget;
                 GamePlayUI._instance.timer.GetComponent<Timer>().minutes = 2;
                 levels[2].SetActive(true);
                 
@@ -78,8 +78,8 @@ public class LevelsManager : MonoBehaviour
                 GamePlaymanager._instance.players[0].transform.position = characterSpawnPoint[3].transform.position;
                 GamePlaymanager._instance.players[0].SetActive(true);
                 GamePlaymanager._instance.players[2].SetActive(true);
-                at = levels[3].transform.GetChild(0).transform.GetChild(0).gameObject;
-                LookingTarget._instance.target = at;
+                arrowTarget = levels[3].transform.GetChild(0).GetChild(0).gameObject;
+                LookingTarget._instance.target = arrowTarget;
                 levels[3].SetActive(true);
                 break;
             case 5:
@@ -92,8 +92,8 @@ public class LevelsManager : MonoBehaviour
                 GamePlayUI._instance.sd.SetActive(false);
                 // FindGameObjectWithTag returns only active objects, so the level must be
                 // activated before this search, or the arrow gets no target.
-                at = GameObject.FindGameObjectWithTag("fire");
-                LookingTarget._instance.target = at;
+                arrowTarget = GameObject.FindGameObjectWithTag("fire");
+                LookingTarget._instance.target = arrowTarget;
                 
                 break;
             case 6:
@@ -104,8 +104,8 @@ public class LevelsManager : MonoBehaviour
                 GamePlayUI._instance.fireExting.SetActive(true);
                 GamePlayUI._instance.su.SetActive(false);
                 GamePlayUI._instance.sd.SetActive(false);
-                at = GameObject.FindGameObjectWithTag("fire");
-                LookingTarget._instance.target = at;
+                arrowTarget = GameObject.FindGameObjectWithTag("fire");
+                LookingTarget._instance.target = arrowTarget;
                 break;
             case 7:
                 levels[6].SetActive(true);
@@ -120,8 +120,8 @@ public class LevelsManager : MonoBehaviour
                 GamePlayUI._instance.fireExting.SetActive(true);
                 GamePlayUI._instance.su.SetActive(false);
                 GamePlayUI._instance.sd.SetActive(false);
-                at = GameObject.FindGameObjectWithTag("fire");
-                LookingTarget._instance.target = at;
+                arrowTarget = GameObject.FindGameObjectWithTag("fire");
+                LookingTarget._instance.target = arrowTarget;
                 GamePlaymanager._instance.players[1].transform.position = characterSpawnPoint[7].transform.position;
                 break;
             case 9:
@@ -131,15 +131,15 @@ public class LevelsManager : MonoBehaviour
                 GamePlayUI._instance.fireExting.SetActive(true);
                 GamePlayUI._instance.su.SetActive(false);
                 GamePlayUI._instance.sd.SetActive(false);
-                at = GameObject.FindGameObjectWithTag("fire");
-                LookingTarget._instance.target = at;
+                arrowTarget = GameObject.FindGameObjectWithTag("fire");
+                LookingTarget._instance.target = arrowTarget;
                 break;
             case 10:
                 levels[9].SetActive(true);
                 GamePlaymanager._instance.players[0].SetActive(true);
                 GamePlaymanager._instance.players[2].SetActive(true);
-                at = GameObject.FindGameObjectWithTag("pickpoint");
-                LookingTarget._instance.target = at;
+                arrowTarget = GameObject.FindGameObjectWithTag("pickpoint");
+                LookingTarget._instance.target = arrowTarget;
                 GamePlaymanager._instance.players[0].transform.position = characterSpawnPoint[9].transform.position;
                 break;
         }
