@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class ArrowPointing : MonoBehaviour
 {
-    float pt;
+    float elapsed;
     bool flag = true;
     void Start()
     {
@@ -14,8 +14,8 @@ public class ArrowPointing : MonoBehaviour
     {
         // The arrow moves along its negative up axis for only the first second after it spawns,
         // then stops.
-        pt += Time.deltaTime;
-        if (pt < 1f)
+        elapsed += Time.deltaTime;
+        if (elapsed < 1f)
         {
             transform.Translate(Vector3.down * Time.deltaTime);
         }

@@ -26,7 +26,7 @@ public class CameraFacing : MonoBehaviour
        
         // Looks at a point one unit away along the camera's back direction, or its forward
         // direction when reverseFace is set, so the object lies parallel to the view plane.
-        Vector3 targetPos = transform.position+((referenceCamera.transform.rotation * (reverseFace ? Vector3.forward : Vector3.back)));
+        Vector3 targetPos = transform.position + referenceCamera.transform.rotation * (reverseFace ? Vector3.forward : Vector3.back);
         Vector3 targetOrientation = referenceCamera.transform.rotation * GetAxis(axis);
         transform.LookAt(targetPos, targetOrientation);
     }

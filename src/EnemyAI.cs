@@ -22,12 +22,12 @@ public class EnemyAI : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float f= Vector3.Distance(target[currentTarget].transform.position, gameObject.transform.position);
+        float distance = Vector3.Distance(target[currentTarget].transform.position, gameObject.transform.position);
         // Within 1 unit of the waypoint the agent moves on to the next one, going from 3 back to
         // 0.
-        if (f < 1)
+        if (distance < 1)
         {
-            Debug.Log(f);
+            Debug.Log(distance);
             if (currentTarget < 3)
             {
                 currentTarget = currentTarget + 1;

@@ -13,11 +13,10 @@ public class EnemyHealth : MonoBehaviour
     {
         
     }
-    public void showCurrentHealth(float ch,float mh)
+    public void showCurrentHealth(float currentHealth, float maxHealth)
     {
         // Converts health to the 0 to 1 fill range, for example 30 out of 120 gives 0.25; a
         // maximum of 0 gives an invalid fill value.
-        ch = ch / mh;
-        gameObject.GetComponent<Image>().fillAmount = ch;
+        gameObject.GetComponent<Image>().fillAmount = currentHealth / maxHealth;
     }
 }

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class ParicleColliderDetection : MonoBehaviour
 {
     ParticleSystem ps;
-    float hSliderValue;
+    float fireSize;
     public bool isfireExtinguished;
     void Start()
     {
@@ -26,11 +26,11 @@ public class ParicleColliderDetection : MonoBehaviour
         if (main.startSize.constant >= 0)
         {
            
-            hSliderValue = main.startSize.constant;
+            fireSize = main.startSize.constant;
             // Each hit takes 0.005 off the start size, so a fire with size 1 needs about 201 hits
             // to go below zero.
-            hSliderValue = hSliderValue - .005f;
-            main.startSize = hSliderValue;
+            fireSize = fireSize - .005f;
+            main.startSize = fireSize;
         }
         // Removing the "fire" tag first means the searches below no longer find this fire.
         if (main.startSize.constant < 0)
