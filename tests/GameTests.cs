@@ -1,5 +1,5 @@
-// One short test a job of ../shared/JOBS.md, through the scenes that example/ builds and the typed
-// commands a player gives, then the rules the jobs rest on. The engine stand-in is global state.
+// A short test for each thing a player does, through the scenes that example/ builds and the typed
+// commands a player gives, then the rules those rest on. The engine stand-in is global state.
 using System;
 using System.IO;
 using System.Linq;
@@ -11,7 +11,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
     readonly StringWriter output = new StringWriter();
 
